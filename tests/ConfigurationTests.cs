@@ -62,6 +62,21 @@ namespace Smis.Core.Tests
         }
 
         [Fact]
+        public void ReloadReadsWhatWasSaved()
+        {
+            SmisConfiguration c = new SmisConfiguration();
+            c.ModifyLocalConfiguration("Printer", "P2");
+            c.AddLocalConfiguration("Added", "A1");
+            Assert.Equal("A1", c["Added"]);
+
+            c.SaveConfiguration();
+            c.ReloadLocalConfiguration();
+
+            Assert.Equal("P2", c["Printer"]);
+            Assert.Equal("A1", c["Added"]);
+        }
+
+        [Fact]
         public void DbSettingsComeThroughTheHandedInAccessor()
         {
             SmisConfiguration c = new SmisConfiguration();

@@ -20,11 +20,11 @@ namespace Smis.Core
 			SortedList<string, string> result = new SortedList<string, string>();			
 			config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None); //打开可执行程序的配置文件
             //读取配置参数
-			string[] kn = ConfigurationManager.AppSettings.AllKeys; 
-			NameValueCollection nvc = ConfigurationManager.AppSettings;
+			string[] kn = config.AppSettings.Settings.AllKeys; 
+			KeyValueConfigurationCollection nvc = config.AppSettings.Settings;
 			for (int i = 0; i < nvc.Count; i++)
 			{
-				result.Add(kn[i], nvc[i]);
+				result.Add(kn[i], nvc[kn[i]].Value);
 			}
 			return result;
 		}
