@@ -11,15 +11,20 @@ namespace Smis.Core.Tests
     /// </summary>
     public class LogTests
     {
+        private readonly string[] files = { "Smis1.log", "Smis2.log", "Smis3.log" };
+
+        public LogTests()
+        {
+            foreach (string f in files)
+                if (File.Exists(f)) File.Delete(f);
+        }
+
         [Fact]
         public void LogWritesTypeDateAndTime()
         {
-            foreach (string f in new[] { "Smis1.log", "Smis2.log", "Smis3.log" })
-                if (File.Exists(f)) File.Delete(f);
-
             new LogManager(1024).Log("开始");
 
-            string line = File.ReadAllLines("Smis1.log")[0];
+            string line = File.ReadAllLines(files[0])[0];
             Assert.StartsWith("[Normal " + DateTime.Today.ToShortDateString() + " ", line);
             Assert.EndsWith("] 开始", line);
         }
@@ -27,10 +32,6 @@ namespace Smis.Core.Tests
         [Fact]
         public void LogRollsOverThreeFiles()
         {
-            string[] files = { "Smis1.log", "Smis2.log", "Smis3.log" };
-            foreach (string f in files)
-                if (File.Exists(f)) File.Delete(f);
-
             LogManager log = new LogManager(10);
             foreach (string msg in new[] { "m1", "m2", "m3", "m4" })
                 log.Log(msg);
