@@ -41,6 +41,8 @@ namespace Smis.Core.Tests
             Assert.True(section.IsInIPSection("192.168.1.50", "192.168.1.10", "192.168.1.100"));
             Assert.False(section.IsInIPSection("192.168.1.101", "192.168.1.10", "192.168.1.100"));
             Assert.False(section.IsInIPSection("192.168.0.50", "192.168.1.10", "192.168.1.100"));
+            Assert.True(section.IsInIPSection("10.0.1.200", "10.0.0.100", "10.0.2.50"));
+            Assert.False(section.IsInIPSection("10.0.2.51", "10.0.0.100", "10.0.2.50"));
             Assert.False(section.IsInIPSection("192.168", "192.168.1.10", "192.168.1.100"));
         }
 

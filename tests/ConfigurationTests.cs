@@ -66,6 +66,7 @@ namespace Smis.Core.Tests
         {
             SmisConfiguration c = new SmisConfiguration();
             c.ModifyLocalConfiguration("Printer", "P2");
+            Assert.Equal("P2", c["Printer"]);
             c.AddLocalConfiguration("Added", "A1");
             Assert.Equal("A1", c["Added"]);
 

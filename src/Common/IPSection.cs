@@ -21,19 +21,15 @@ namespace Smis.Core
                 string[] sip = ipstart.Split('.');
                 string[] eip = ipend.Split('.');
 
-                if (System.Convert.ToInt32(uip[0]) < System.Convert.ToInt32(sip[0])||System.Convert.ToInt32(uip[0])>System.Convert.ToInt32(eip[0]))
+                //按整个地址比较，高位段优先
+                long u = 0, st = 0, en = 0;
+                for (int i = 0; i < 4; i++)
                 {
-                    return false;
+                    u = u * 256 + System.Convert.ToInt32(uip[i]);
+                    st = st * 256 + System.Convert.ToInt32(sip[i]);
+                    en = en * 256 + System.Convert.ToInt32(eip[i]);
                 }
-                if (System.Convert.ToInt32(uip[1]) < System.Convert.ToInt32(sip[1]) || System.Convert.ToInt32(uip[1]) > System.Convert.ToInt32(eip[1]))
-                {
-                    return false;
-                }
-                if (System.Convert.ToInt32(uip[2]) < System.Convert.ToInt32(sip[2]) || System.Convert.ToInt32(uip[2]) > System.Convert.ToInt32(eip[2]))
-                {
-                    return false;
-                }
-                if (System.Convert.ToInt32(uip[3]) < System.Convert.ToInt32(sip[3]) || System.Convert.ToInt32(uip[3]) > System.Convert.ToInt32(eip[3]))
+                if (u < st || u > en)
                 {
                     return false;
                 }

@@ -163,6 +163,7 @@ namespace Smis.Core
 		public void ModifyLocalConfiguration(string key, string value)
 		{
 			localAccessor.ModifyConfiguration(key, value);
+			localData[key] = value;
 		}
 	}
 }
