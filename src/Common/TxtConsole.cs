@@ -52,23 +52,23 @@ namespace Smis.Core
         /// 写信息文档
         /// </summary>
         /// <param name="msg">写入的内容</param>
-        /// <param name="p_1">文件的名称</param>
-        /// <param name="p_2">路劲</param>
+        /// <param name="fileName">文件的名称</param>
+        /// <param name="filePath">路劲</param>
         /// <param name="bz">是否删除原有信息bool类型</param>
-        public void TxtWrite(List<string> msg,string p_1,string p_2,bool bz)
+        public void TxtWrite(List<string> msg,string fileName,string filePath,bool bz)
         {
-            if (!Directory.Exists(p_2))
+            if (!Directory.Exists(filePath))
             {
-                Directory.CreateDirectory(p_2);
+                Directory.CreateDirectory(filePath);
             }
-            FileInfo f = new FileInfo(p_2 + p_1);
+            FileInfo f = new FileInfo(filePath + fileName);
             if (f.Exists)
             {
                 if (bz)
                 {
                     f.Delete();
                 }
-                FileStream fs = new FileStream(p_2 + p_1, FileMode.Append);
+                FileStream fs = new FileStream(filePath + fileName, FileMode.Append);
                 StreamWriter sw = new StreamWriter(fs, Encoding.GetEncoding("GB2312"));
                 try
                 {
@@ -92,7 +92,7 @@ namespace Smis.Core
             }
             else
             {
-                FileStream fs = new FileStream(p_2 + p_1, FileMode.Create);
+                FileStream fs = new FileStream(filePath + fileName, FileMode.Create);
                 StreamWriter sw = new StreamWriter(fs, Encoding.GetEncoding("GB2312"));
                 try
                 {
