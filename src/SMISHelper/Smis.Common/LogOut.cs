@@ -26,10 +26,9 @@ namespace Smis.Core
                     StreamWriter sw = new StreamWriter(fs, Encoding.GetEncoding("GB2312"));
                     try
                     {
-                        foreach (string i in msg)
+                        foreach (string text in msg)
                         {
-                            string MSG = i;      
-                            sw.WriteLine(MSG);
+                            sw.WriteLine(text);
                             sw.Flush();
                         }
                     }
@@ -51,10 +50,9 @@ namespace Smis.Core
                     StreamWriter sw = new StreamWriter(fs, Encoding.GetEncoding("GB2312"));
                     try
                     {
-                        foreach (string i in msg)
+                        foreach (string text in msg)
                         {
-                            string MSG = i;
-                            sw.WriteLine(MSG);
+                            sw.WriteLine(text);
                             sw.Flush();
                         }
                     }
