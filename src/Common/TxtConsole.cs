@@ -80,7 +80,7 @@ namespace Smis.Core
                 }
                 catch (Exception ex)
                 {
-                    Console.WriteLine("数据文件写入信息失败:" + ex.Message.ToString());
+                    Console.WriteLine("数据文件写入信息失败:" + ex.Message);
                 }
                 finally
                 {
@@ -104,7 +104,7 @@ namespace Smis.Core
                 }
                 catch (Exception ex)
                 {
-                    Console.WriteLine("数据文件写入信息失败:" + ex.Message.ToString());
+                    Console.WriteLine("数据文件写入信息失败:" + ex.Message);
                 }
                 finally
                 {

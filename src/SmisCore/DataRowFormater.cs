@@ -52,7 +52,7 @@ namespace Smis.Core
                     else
                         ruleTextMap[i] = row[str];
                 }
-                result = string.Format(formatStr.ToString(), ruleTextMap);
+                result = string.Format(formatStr, ruleTextMap);
             }
             catch { }
             return result;

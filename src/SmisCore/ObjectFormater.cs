@@ -66,7 +66,7 @@ namespace Smis.Core
                         ruleTextMap[i] = property.GetValue(obj, null);
                     }
                 }
-                result = string.Format(formatStr.ToString(), ruleTextMap);
+                result = string.Format(formatStr, ruleTextMap);
             }
             catch { }
             return result;

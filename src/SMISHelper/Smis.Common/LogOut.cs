@@ -34,7 +34,7 @@ namespace Smis.Core
                     }
                     catch (Exception e)
                     {
-                        Console.WriteLine("数据文件写入信息失败:" + e.Message.ToString());
+                        Console.WriteLine("数据文件写入信息失败:" + e.Message);
                     }
                     finally
                     {
@@ -58,7 +58,7 @@ namespace Smis.Core
                     }
                     catch (Exception ex)
                     {
-                        Console.WriteLine("数据文件写入信息失败:" + ex.Message.ToString());
+                        Console.WriteLine("数据文件写入信息失败:" + ex.Message);
                     }
                     finally
                     {
@@ -71,7 +71,7 @@ namespace Smis.Core
             }              
             catch(Exception ex)
             {
-                Console.WriteLine("数据文件未能打开，详细信息如下:" + ex.Message.ToString());
+                Console.WriteLine("数据文件未能打开，详细信息如下:" + ex.Message);
             }
 
         }
